@@ -7,7 +7,8 @@ using System.Linq;
 namespace UnityEngine
 {
     /// <summary>
-    /// Base of all scene things. As in the engine, an object that has been destroyed equals null.
+    /// Base of all scene things. As in the engine, an object that has been destroyed, or a component
+    /// of one, equals null.
     /// </summary>
     public class Object
     {
@@ -57,7 +58,12 @@ namespace UnityEngine
 
         public static bool operator ==(Object a, Object b)
         {
-            return ReferenceEquals(a is null || a.removed ? null : a, b is null || b.removed ? null : b);
+            return ReferenceEquals(Gone(a) ? null : a, Gone(b) ? null : b);
+        }
+
+        static bool Gone(Object obj)
+        {
+            return obj is null || obj.removed || obj is Component component && component.gameObject.removed;
         }
 
         public static bool operator !=(Object a, Object b)
