@@ -5,8 +5,9 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The start: plays the engine's part. It opens the game at "Menu" and reads lines from standard
-/// input: "click NAME" presses a menu button and runs the new scene's first frame, and "SECONDS AXIS=VALUE ..." holds those axes (the
-/// rest at 0) for that much game time. After each line it prints what the screen would show.
+/// input: "click NAME" presses a menu button and runs the new scene's first frame, and
+/// "SECONDS AXIS=VALUE ..." holds those axes (the rest at 0) for that much game time. After each
+/// line it prints what the screen would show.
 /// </summary>
 public static class Program
 {
@@ -31,7 +32,7 @@ public static class Program
                 for (int i = 1; i < words.Length; i++)
                 {
                     string[] axis = words[i].Split('=');
-                    Input.axes[axis[0]] = float.Parse(axis[axis.Length - 1], CultureInfo.InvariantCulture);
+                    Input.axes[axis[0]] = float.Parse(axis[1], CultureInfo.InvariantCulture);
                 }
                 Engine.Run(seconds);
             }

@@ -25,8 +25,8 @@ public static class Scenes
 
         GameManager game = new GameObject("GameManager").AddComponent<GameManager>();
         game.catena = GameObject.Prefab("Catena");
-        Box(new GameObject("Player1", game.catena.transform), "Player1", -1.5f, 0, 0.5f, 0.5f, false).AddComponent<Player1>();
-        Box(new GameObject("Player2", game.catena.transform), "Player2", 1.5f, 0, 0.5f, 0.5f, false).AddComponent<Player2>();
+        Ship(game.catena, "Player1", -1.5f).AddComponent<Player1>();
+        Ship(game.catena, "Player2", 1.5f).AddComponent<Player2>();
         for (int i = 0; i < 12; i++)
             Box(new GameObject(i == 0 ? "Rope" : "Rope (" + i + ")", game.catena.transform), "catena", -1.1f + 0.2f * i, 0, 0.2f, 0.1f, false);
         for (int i = 0; i < 2; i++)
@@ -43,7 +43,8 @@ public static class Scenes
         fire.PowerUpSlider = new GameObject("PowerUpSlider", fire.transform).AddComponent<Slider>();
         fire.blast = Box(GameObject.Prefab("Blast"), "Blast", 0, 0, 1.5f, 1.5f, true);
 
-        Spawner spawner = Box(new GameObject("Spawner"), "Untagged", 0, 6, 0, 0, false).AddComponent<Spawner>();
+        Spawner spawner = new GameObject("Spawner").AddComponent<Spawner>();
+        spawner.transform.position = new Vector3(0, 6, 0);
         spawner.LittleEnemy = Enemy("LittleEnemy", "Little", 0.5f);
         spawner.ArmedEnemy = Enemy("ArmedEnemy", "Armed", 0.75f);
         spawner.BigEnemy = Enemy("BigEnemy", "Big", 1f);
@@ -57,22 +58,26 @@ public static class Scenes
     }
 
     /// <summary>
-    /// Tags the object and places it at (x, y) from its parent; a box of the given size makes it
-    /// collide, and a ship gets a body. A box of size zero is none.
+    /// Tags the object, places it at (x, y) from its parent and gives it a box of the given size.
     /// </summary>
     static GameObject Box(GameObject part, string tag, float x, float y, float width, float height, bool trigger)
     {
         part.tag = tag;
         part.transform.localPosition = new Vector3(x, y, 0);
-        if (width > 0)
-        {
-            BoxCollider2D box = part.AddComponent<BoxCollider2D>();
-            box.size = new Vector2(width, height);
-            box.isTrigger = trigger;
-        }
-        if (tag.StartsWith("Player"))
-            part.AddComponent<Rigidbody2D>();
+        BoxCollider2D box = part.AddComponent<BoxCollider2D>();
+        box.size = new Vector2(width, height);
+        box.isTrigger = trigger;
         return part;
+    }
+
+    /// <summary>
+    /// A ship of the chain, tagged with its name, with a body that its script moves.
+    /// </summary>
+    static GameObject Ship(GameObject chain, string name, float x)
+    {
+        GameObject ship = Box(new GameObject(name, chain.transform), name, x, 0, 0.5f, 0.5f, false);
+        ship.AddComponent<Rigidbody2D>();
+        return ship;
     }
 
     static GameObject Enemy(string name, string kind, float size)
