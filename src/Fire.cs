@@ -57,9 +57,9 @@ public class Fire : MonoBehaviour
                 PowerUpSlider.value = 0;
             }
 
-            if (Input.GetAxis("FirePlayer1") == 1 || Input.GetAxis("FirePlayer2") == 1 && powerup==true)
+            if ((Input.GetAxis("FirePlayer1") == 1 || Input.GetAxis("FirePlayer2") == 1) && powerup==true)
             {
-                // The window time only advances while a fire button is held.
+                // The window time only advances while a fire button is held with the power-up armed.
                 secondi += Time.deltaTime;
                 secondi %= 60;
                 // A press counts only when it differs from the last counted one, so holding or

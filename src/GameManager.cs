@@ -78,6 +78,9 @@ public class GameManager : MonoBehaviour
     /// </summary>
     public void Toglivita(string player)
     {
+        // A hit after the game is over, in the same step, costs nothing.
+        if (vitePlayer1 <= 0 || vitePlayer2 <= 0)
+            return;
         bool attiva = true;
         AudioManager audio = GameObject.Find("SoundManager").GetComponent<AudioManager>();
         if (player.CompareTo("Player2") == 0)

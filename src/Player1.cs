@@ -19,8 +19,7 @@ public class Player1 : MonoBehaviour
 
     void FixedUpdate()
     {
-        // Top is checked before the sides, and while onTop is set one of its branches always runs.
-        // At a side edge, zero horizontal input matches no branch, so the last velocity stays.
+        // Top is checked before the sides, and at each edge one of its branches always runs.
         if(onTop==false && onRight==false && onLeft==false)
         rb.velocity = new Vector2(Input.GetAxis("Horizontal") * velocity * Time.deltaTime, Input.GetAxis("Vertical") * velocity * Time.deltaTime);
 
@@ -29,12 +28,12 @@ public class Player1 : MonoBehaviour
         else if(onTop==true && Input.GetAxis("Vertical") < 0)
         rb.velocity = new Vector2(Input.GetAxis("Horizontal") * velocity * Time.deltaTime, Input.GetAxis("Vertical") * velocity * Time.deltaTime);
 
-        else if(onRight==true && Input.GetAxis("Horizontal") > 0)
+        else if(onRight==true && Input.GetAxis("Horizontal") >= 0)
         rb.velocity = new Vector2(0, Input.GetAxis("Vertical") * velocity * Time.deltaTime);
         else if(onRight==true && Input.GetAxis("Horizontal") < 0)
         rb.velocity = new Vector2(Input.GetAxis("Horizontal") * velocity * Time.deltaTime, Input.GetAxis("Vertical") * velocity * Time.deltaTime);
 
-        else if(onLeft==true && Input.GetAxis("Horizontal") < 0)
+        else if(onLeft==true && Input.GetAxis("Horizontal") <= 0)
         rb.velocity = new Vector2(0, Input.GetAxis("Vertical") * velocity * Time.deltaTime);
         else if(onLeft==true && Input.GetAxis("Horizontal") > 0)
         rb.velocity = new Vector2(Input.GetAxis("Horizontal") * velocity * Time.deltaTime, Input.GetAxis("Vertical") * velocity * Time.deltaTime);

@@ -32,8 +32,8 @@ public class ScoreManager : MonoBehaviour
     {
 
         // The new time is compared with the displayed best time, which is the last line read from
-        // the file.
-        float hightimeTemp = float.Parse(uihightime.text);
+        // the file; an empty file leaves no best time, which counts as 0.
+        float.TryParse(uihightime.text, out float hightimeTemp);
         if (time > hightimeTemp)
         {
             WriteScore();

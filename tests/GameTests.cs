@@ -107,6 +107,10 @@ public class GameTests
         Assert.Equal("10.02", score.uitime.text);
         score.UpdateScore();
         Assert.Equal("1.000\n20.500\n", File.ReadAllText(Best));
+        Gameplay("");
+        Engine.Frame();
+        Find<GameManager>("GameManager").NemiciFilo();
+        Assert.Equal("0.020", File.ReadAllText(Best).Trim());
     }
 
     [Fact]

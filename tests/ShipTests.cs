@@ -31,10 +31,14 @@ public class ShipTests
         Place("Player1", 8.9f, 0);
         Hold(0.1f, ("Horizontal", 1), ("Vertical", 1));
         Near(8.9f, 0.6f, At("Player1"));
+        Hold(0.1f);
+        Near(8.9f, 0.6f, At("Player1"));
         Hold(0.1f, ("Horizontal", -1));
         Near(8.3f, 0.6f, At("Player1"));
         Place("Player1", -8.9f, 0);
         Hold(0.1f, ("Horizontal", -1), ("Vertical", 1));
+        Near(-8.9f, 0.6f, At("Player1"));
+        Hold(0.1f);
         Near(-8.9f, 0.6f, At("Player1"));
         Hold(0.1f, ("Horizontal", 1));
         Near(-8.3f, 0.6f, At("Player1"));
